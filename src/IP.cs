@@ -119,8 +119,7 @@ namespace SubCal
 
         private string listToString(List<int> list)
         {
-            string line = list[0] + "." + list[1] + "." + list[2] + "." + list[3];
-            return line;
+            return list[0] + "." + list[1] + "." + list[2] + "." + list[3];
         }
 
         private string ANDing(string a, string b)
